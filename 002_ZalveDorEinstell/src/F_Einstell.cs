@@ -128,6 +128,8 @@ namespace ZalveDor_Einstell
             ((System.ComponentModel.ISupportInitialize)this.dataGridView1).BeginInit();
             this.SuspendLayout();
             this.dataGridView1.AllowDrop = true;
+            // Mono's grid cannot size AllCells columns with the new-row line; rows are added by b_hinzu.
+            this.dataGridView1.AllowUserToAddRows = false;
             this.dataGridView1.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.AllCells;
             this.dataGridView1.AutoSizeRowsMode =         DataGridViewAutoSizeRowsMode.AllCells;
             this.dataGridView1.BackgroundColor =                               Color.White;
@@ -156,6 +158,7 @@ namespace ZalveDor_Einstell
             this.dataGridView1.TabIndex = 0;
             this.dataGridView1.CellValidating += new DataGridViewCellValidatingEventHandler(this.dataGridView1_CellValidating);
             this.dataGridView1.DataError += new DataGridViewDataErrorEventHandler(this.dataGridView1_DataError);
+            this.dataGridView1.DataBindingComplete += new DataGridViewBindingCompleteEventHandler(this.dataGridView1_DataBindingComplete);
             this.dataGridView1.UserDeletingRow += new DataGridViewRowCancelEventHandler(this.dataGridView1_UserDeletingRow);
             this.b_Ende.Font =                            new Font("Arial", 12f, FontStyle.Bold, GraphicsUnit.Point, (byte)0);
             this.b_Ende.Location =                            new Point(983, 580);
@@ -470,6 +473,14 @@ namespace ZalveDor_Einstell
         private void dataGridView1_DataError(object sender, DataGridViewDataErrorEventArgs e)
         {
             int num = (int)MessageBox.Show("Bitte geben Sie ein gültiges Datum ein!",     "Ungültiges Datum", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+        }
+
+        /// <summary>
+        /// Mono binds the grid anew when its handle is made; the ID column stays hidden each time.
+        /// </summary>
+        private void dataGridView1_DataBindingComplete(object sender, DataGridViewBindingCompleteEventArgs e)
+        {
+            this.dataGridView1.Columns["ID"].Visible = false;
         }
 
         private void F_Einstell_FormClosed(object sender, FormClosedEventArgs e)
