@@ -298,10 +298,9 @@ namespace ZalveDor_Einstell
                     // Cells[7] is the hidden ID column; the order follows the SELECT list in the
                     // constructor.
                     int num = Convert.ToInt32(this.dataGridView1.SelectedRows[0].Cells[7].Value.ToString());
-                    // The view position from Find is used as an index into Rows; both orders match
-                    // only while view and table order agree.
+                    // Find gives the position in the sorted view, so the row is taken from the view.
                     int rowIndex = this.source1.Find("ID", (object)num);
-                    this.ds.Tables["Geburts"].Rows[rowIndex].Delete();
+                    ((DataRowView)this.source1[rowIndex]).Row.Delete();
                     this.fp_speichern();
                 }
             }
