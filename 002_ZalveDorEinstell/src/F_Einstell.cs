@@ -401,8 +401,9 @@ namespace ZalveDor_Einstell
             if (this.t_nach.Text.Length == 0 ||                !this.Nur_Zahlen(this.t_nach.Text.ToString()) ||                Convert.ToInt32(this.t_nach.Text.ToString()) <= 0)
             {
                 int num = (int)MessageBox.Show("Bitte nur Zahlen größer 0 eingeben!", "Keine Zahl", MessageBoxButtons.OK, MessageBoxIcon.Hand);
-                // Validation is not cancelled, so focus can still leave the box after the message.
-                this.t_nach.Focus();
+                // Cancelling keeps the focus in the box; moving it back by hand would validate the
+                // box it was going to, and that would write this value.
+                e.Cancel = true;
             }
             else
             {
@@ -440,7 +441,7 @@ namespace ZalveDor_Einstell
             if (this.t_vor.Text.Length == 0 ||                !this.Nur_Zahlen(this.t_vor.Text.ToString()) ||                Convert.ToInt32(this.t_vor.Text.ToString()) <= 0)
             {
                 int num = (int)MessageBox.Show("Bitte nur Zahlen größer 0 eingeben!", "Keine Zahl", MessageBoxButtons.OK, MessageBoxIcon.Hand);
-                this.t_vor.Focus();
+                e.Cancel = true;
             }
             else
             {
