@@ -512,6 +512,8 @@ namespace ZalveDor_Einstell
             OleDbCommandBuilder oleDbCommandBuilder = new OleDbCommandBuilder(this.da)        ;
             oleDbCommandBuilder.QuotePrefix = "[";
             oleDbCommandBuilder.QuoteSuffix = "]";
+            // Ends the edit of the current row, whose changed cells are otherwise not yet in the table.
+            this.source1.EndEdit();
             this.da.Update(this.ds, "Geburts");
             // Clear before Fill keeps rows from being duplicated by the reload.
             this.ds.Tables["Geburts"].Clear();
