@@ -531,7 +531,8 @@ namespace ZalveDor_Einstell
         {
             if (this.dataGridView1.Columns[e.ColumnIndex].Name != "GebDatum")
                 return;
-            string formattedValue = e.FormattedValue.ToString();
+            // Mono hands the parsed date in e.FormattedValue; the check is on the text as typed.
+            string formattedValue = this.dataGridView1[e.ColumnIndex, e.RowIndex].EditedFormattedValue.ToString();
             // Day and month are not checked here; invalid ones surface through DataError.
             if (!(formattedValue == string.Empty) && formattedValue.Length == 10 &&                this.Nur_Zahlen(formattedValue.Substring(6, 4)) && Convert.ToInt32(formattedValue.Substring(6, 4)) >= 100)
                 return;
