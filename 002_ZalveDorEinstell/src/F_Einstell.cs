@@ -391,6 +391,22 @@ namespace ZalveDor_Einstell
         }
 
         /// <summary>
+        /// Mono's grid deletes the selected rows on the Delete key without raising UserDeletingRow,
+        /// so the form asks first and keeps the key from the grid when the answer is No.
+        /// </summary>
+        protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
+        {
+            if (keyData == Keys.Delete && this.dataGridView1.Focused && this.dataGridView1.SelectedRows.Count > 0)
+            {
+                DataGridViewRowCancelEventArgs e = new DataGridViewRowCancelEventArgs(this.dataGridView1.SelectedRows[0]);
+                this.dataGridView1_UserDeletingRow(this.dataGridView1, e);
+                if (e.Cancel)
+                    return true;
+            }
+            return base.ProcessCmdKey(ref msg, keyData);
+        }
+
+        /// <summary>
         /// Accepts only a positive whole number; on success both day values are written straight to
         /// Geb_ini.
         /// </summary>
