@@ -492,11 +492,13 @@ namespace ZalveDor_Einstell
         }
 
         /// <summary>
-        /// Mono binds the grid anew when its handle is made; the ID column stays hidden each time.
+        /// Mono binds the grid anew when its handle is made, with every column shown and sized to its
+        /// header; the ID column stays hidden and the columns fit all cells each time.
         /// </summary>
         private void dataGridView1_DataBindingComplete(object sender, DataGridViewBindingCompleteEventArgs e)
         {
             this.dataGridView1.Columns["ID"].Visible = false;
+            this.dataGridView1.AutoResizeColumns();
         }
 
         private void F_Einstell_FormClosed(object sender, FormClosedEventArgs e)
