@@ -82,7 +82,7 @@ namespace ZalveDor.Tests
             }
         }
 
-        protected static void Execute(SqliteConnection db, string sql, params object[] values)
+        private static void Execute(SqliteConnection db, string sql, params object[] values)
         {
             SqliteCommand command = new SqliteCommand(sql, db);
             for (int i = 0; i < values.Length; i++)
