@@ -31,6 +31,12 @@ namespace ZalveDor.Tests
             return ThreeInWindow.Take(3).OrderBy(p => ((DateTime)p[2]).ToString("MMdd")).ToArray();
         }
 
+        /// <summary>The birthday of ThreeInWindow within three days of today, also across New Year.</summary>
+        private static DateTime Birthday(DateTime born)
+        {
+            return new[] { -1, 0, 1 }.Select(k => born.AddYears(Today.Year + k - born.Year)).First(b => Math.Abs((b - Today).TotalDays) <= 3);
+        }
+
         private static string Text(Form form, string label)
         {
             return Get<Label>(form, label).Text;
@@ -52,7 +58,7 @@ namespace ZalveDor.Tests
                 Assert.Equal("Tel.: 0123 / 4567", Text(form, "l_Tel"));
                 Assert.Equal("Hauptstraße 1", Text(form, "l_Strasse"));
                 Assert.Equal("12345 Musterstadt", Text(form, "l_Ort"));
-                Assert.EndsWith(", den " + born.ToString("dd.MM.") + Today.Year, Text(form, "l_Geburtstag"));
+                Assert.EndsWith(", den " + Birthday(born).ToString("dd.MM.yyyy"), Text(form, "l_Geburtstag"));
                 Assert.Equal("Satz: 1/3", Text(form, "l_Datensatz"));
                 Assert.Equal("Vor/nach Geburtstag suchen (Tage): 3/3", Text(form, "l_Einstell"));
             });
@@ -69,9 +75,9 @@ namespace ZalveDor.Tests
                 foreach (object[] person in Shown())
                 {
                     DateTime born = (DateTime)person[2];
-                    DateTime birthday = new DateTime(Today.Year, born.Month, born.Day);
+                    DateTime birthday = Birthday(born);
                     string on = birthday.ToString("dddd", German) + ", den " + birthday.ToString("dd.MM.yyyy");
-                    int age = Today.Year - born.Year;
+                    int age = birthday.Year - born.Year;
                     Assert.Equal(person[1], Text(form, "l_Vorname"));
                     if (birthday > Today)
                     {
@@ -113,6 +119,18 @@ namespace ZalveDor.Tests
                 Assert.Equal("Neujahr", Text(form, "l_Nachname"));
                 Get<Button>(form, "b_vor").PerformClick();
                 Assert.Equal("Silvester", Text(form, "l_Nachname"));
+                // With 3/3 days, on 30.12 the 01.01 to come is next year's, on 02.01 the 31.12 passed was last year's.
+                form.T_Vor_Geb = form.T_Nach_Geb = "3";
+                form.Heute = new DateTime(Today.Year, 12, 30);
+                Get<Button>(form, "b_vor").PerformClick();
+                DateTime neujahr = new DateTime(Today.Year + 1, 1, 1);
+                Assert.Equal("hat am: " + neujahr.ToString("dddd", German) + ", den " + neujahr.ToString("dd.MM.yyyy"), Text(form, "l_Geburtstag"));
+                Assert.Equal("Geburtstag und wird " + (neujahr.Year - 1990) + " Jahre alt!", Text(form, "l_Geburtstag1"));
+                form.Heute = new DateTime(Today.Year, 1, 2);
+                Get<Button>(form, "b_vor").PerformClick();
+                DateTime silvester = new DateTime(Today.Year - 1, 12, 31);
+                Assert.Equal("hatte am: " + silvester.ToString("dddd", German) + ", den " + silvester.ToString("dd.MM.yyyy"), Text(form, "l_Geburtstag"));
+                Assert.Equal("Geburtstag und wurde " + (silvester.Year - 1980) + " Jahre alt!", Text(form, "l_Geburtstag1"));
             });
         }
 

@@ -200,18 +200,30 @@ namespace ZalveDor
 			// Five "d" give the full weekday name, the same as "dddd".
 			string right3 = d.ToString("ddddd");
 			this.l_Geboren.Text = "Geboren am: " + right3 + ", den " + text2;
-			// The age is only the difference of the calendar years, i.e. the age reached on this
-			// year's birthday.
-			string text3 = Convert.ToString(Convert.ToInt32(this.Heute.ToString("yyyy")) - Convert.ToInt32(d.ToString("yyyy")));
+			// A window across New Year holds days of the year before or after this one; a birthday
+			// that lies outside the window in this year is the one of that year.
+			int jahr = this.Heute.Year;
+			DateTime imJahr = new DateTime(jahr, d.Month, 1).AddDays(d.Day - 1);
+			if (imJahr > this.Heute.AddDays(Convert.ToDouble(this.T_Nach_Geb)).Date)
+			{
+				jahr--;
+			}
+			else if (imJahr < this.Heute.AddDays(-Convert.ToDouble(this.T_Vor_Geb)).Date)
+			{
+				jahr++;
+			}
+			// The age is only the difference of the calendar years, i.e. the age reached on the
+			// birthday shown.
+			string text3 = Convert.ToString(jahr - Convert.ToInt32(d.ToString("yyyy")));
 			// A 29.02 birthday is shown on 28.02 in non-leap years, because "29.02.yyyy" would not
 			// parse there.
-			if (right2 == "29.02" && !DateTime.IsLeapYear(this.Heute.Year))
+			if (right2 == "29.02" && !DateTime.IsLeapYear(jahr))
 			{
 				right2 = "28.02";
 			}
 			// This is parsed with the current culture, so it reads as day.month only where that
 			// culture orders dates that way.
-			string s = right2 + "." + this.Heute.ToString("yyyy");
+			string s = right2 + "." + jahr;
 			DateTime d2 = DateTime.Parse(s);
 			string right4 = d2.ToString("ddddd");
 			DateTime date = this.Heute.Date;
