@@ -280,8 +280,12 @@ namespace ZalveDor.Tests
             {
                 Database("3", "3", ThreeInWindow);
                 Query("DELETE FROM Geb_ini");
-                var texts = Boxes(DialogResult.OK, () => Assert.ThrowsAny<Exception>(() => new F_Anzeige()));
+                F_Anzeige form = null;
+                var texts = Boxes(DialogResult.OK, () => form = new F_Anzeige());
                 Assert.Equal(new[] { "Fehler: Keinen Datensatz in Geb_ini gefunden!" }, texts);
+                Show(form);
+                Get<Button>(form, "b_vor").PerformClick();
+                Assert.True(form.Visible);
             });
         }
     }

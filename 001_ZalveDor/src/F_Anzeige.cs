@@ -100,6 +100,10 @@ namespace ZalveDor
 				string text2 = "Fehler: Keinen Datensatz in Geb_ini gefunden!";
 				string text3 = "Datenbank-Error: Kein Datensatz!";
 				MessageBox.Show(text2, text3, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+				// Without the day window there is nobody to look for; the form opens with its designer text.
+				oleDbDataReader.Close();
+				oleDbConnection.Close();
+				return;
 			}
 			oleDbDataReader.Read();
 			this.T_Vor_Geb = oleDbDataReader.GetString(oleDbDataReader.GetOrdinal("Vor_geb"));
