@@ -160,6 +160,7 @@ namespace ZalveDor
 			oleDbCommandBuilder.QuotePrefix = "[";
 			oleDbCommandBuilder.QuoteSuffix = "]";
 			oleDbDataAdapter.Fill(this.ds, "Geburts");
+			oleDbConnection.Close();
 			int count = this.ds.Tables["Geburts"].Rows.Count;
 			this.MaxRows = count;
 			if (count <= 0)
