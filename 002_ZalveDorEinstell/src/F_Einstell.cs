@@ -412,9 +412,9 @@ namespace ZalveDor_Einstell
         /// </summary>
         private void t_nach_Validating(object sender, CancelEventArgs e)
         {
-            // Nur_Zahlen runs before Convert so a non-digit string never reaches it; a digit
-            // string too large for int still throws.
-            if (this.t_nach.Text.Length == 0 ||                !this.Nur_Zahlen(this.t_nach.Text.ToString()) ||                Convert.ToInt32(this.t_nach.Text.ToString()) <= 0)
+            // Nur_Zahlen runs before TryParse so a non-digit string never reaches it; a digit
+            // string too large for int is refused like one that is no number.
+            if (this.t_nach.Text.Length == 0 ||                !this.Nur_Zahlen(this.t_nach.Text.ToString()) ||                !int.TryParse(this.t_nach.Text.ToString(), out int tage) || tage <= 0)
             {
                 int num = (int)MessageBox.Show("Bitte nur Zahlen größer 0 eingeben!", "Keine Zahl", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 // Cancelling keeps the focus in the box; moving it back by hand would validate the
@@ -454,7 +454,7 @@ namespace ZalveDor_Einstell
         /// </summary>
         private void t_vor_Validating(object sender, CancelEventArgs e)
         {
-            if (this.t_vor.Text.Length == 0 ||                !this.Nur_Zahlen(this.t_vor.Text.ToString()) ||                Convert.ToInt32(this.t_vor.Text.ToString()) <= 0)
+            if (this.t_vor.Text.Length == 0 ||                !this.Nur_Zahlen(this.t_vor.Text.ToString()) ||                !int.TryParse(this.t_vor.Text.ToString(), out int tage) || tage <= 0)
             {
                 int num = (int)MessageBox.Show("Bitte nur Zahlen größer 0 eingeben!", "Keine Zahl", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 e.Cancel = true;
