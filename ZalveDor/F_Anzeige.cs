@@ -84,10 +84,10 @@ namespace ZalveDor
 		{
 			this.InitializeComponent();
 			this.Text = "Geburtstagsprogramm " + "2.0.2.0" + " (C) GarsaTra 2011";
-			string text = Application.StartupPath + "\\Geburts.mdb";
+			string fileName = Application.StartupPath + "\\Geburts.mdb";
 			OleDbConnectionStringBuilder oleDbConnectionStringBuilder = new OleDbConnectionStringBuilder();
 			oleDbConnectionStringBuilder["Provider"] = "Microsoft.Jet.OLEDB.4.0";
-			oleDbConnectionStringBuilder["Data Source"] = text;
+			oleDbConnectionStringBuilder["Data Source"] = fileName;
 			oleDbConnectionStringBuilder["Jet OLEDB:Database Password"] = "<database-password>";
 			OleDbConnection oleDbConnection = new OleDbConnection(oleDbConnectionStringBuilder.ToString());
 			oleDbConnection.Open();
@@ -97,9 +97,9 @@ namespace ZalveDor
 			OleDbDataReader oleDbDataReader = oleDbCommand.ExecuteReader();
 			if (!oleDbDataReader.HasRows)
 			{
-				string text2 = "Fehler: Keinen Datensatz in Geb_ini gefunden!";
-				string text3 = "Datenbank-Error: Kein Datensatz!";
-				MessageBox.Show(text2, text3, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+				string text = "Fehler: Keinen Datensatz in Geb_ini gefunden!";
+				string caption = "Datenbank-Error: Kein Datensatz!";
+				MessageBox.Show(text, caption, MessageBoxButtons.OK, MessageBoxIcon.Hand);
 				// Without the day window there is nobody to look for; the form opens with its designer text.
 				oleDbDataReader.Close();
 				oleDbConnection.Close();
@@ -111,25 +111,25 @@ namespace ZalveDor
 			oleDbDataReader.Close();
 			// The day counts are stored as text and parsed with the current culture. A non-numeric
 			// value throws here.
-			double dblag = Convert.ToDouble(this.T_Nach_Geb);
-			double dblar = Convert.ToDouble(this.T_Vor_Geb);
+			double nachTage = Convert.ToDouble(this.T_Nach_Geb);
+			double vorTage = Convert.ToDouble(this.T_Vor_Geb);
 			// The date is captured once. The window and all date labels stay fixed for as long as
 			// the form is open.
 			this.Heute = DateTime.Now;
-			DateTime nachDatum = this.Heute.AddDays(dblag);
-			DateTime vorDatum = this.Heute.AddDays(-dblar);
+			DateTime nachDatum = this.Heute.AddDays(nachTage);
+			DateTime vorDatum = this.Heute.AddDays(-vorTage);
 			// The "dd" and "MM" formats are always two digits, so von and the end value are
 			// fixed-width MMDD strings that match the SQL expression.
 			string vorTag = vorDatum.ToString("dd", DateTimeFormatInfo.InvariantInfo);
 			string vorMonat = vorDatum.ToString("MM", DateTimeFormatInfo.InvariantInfo);
-			string value = nachDatum.ToString("dd", DateTimeFormatInfo.InvariantInfo);
-			string value2 = nachDatum.ToString("MM", DateTimeFormatInfo.InvariantInfo);
+			string nachTag = nachDatum.ToString("dd", DateTimeFormatInfo.InvariantInfo);
+			string nachMonat = nachDatum.ToString("MM", DateTimeFormatInfo.InvariantInfo);
 			string von = vorMonat + vorTag;
-			string text4 = value2 + value;
+			string bis = nachMonat + nachTag;
 			// When the end date's MMDD is smaller than the start's, the window crosses New Year.
 			// The query then takes von..1231 plus 0101..end. Example: today 30.12 with 3/3 days
 			// gives von "1227" and end "0102"; 102 < 1227, so both ranges are used.
-			if (Convert.ToInt32(text4) < Convert.ToInt32(von))
+			if (Convert.ToInt32(bis) < Convert.ToInt32(von))
 			{
 				// Mid(GebDatum,4,2)+Mid(GebDatum,1,2) turns a "dd.MM.yyyy" text field into an MMDD
 				// string. Comparing these as text only orders correctly because both sides are
@@ -139,7 +139,7 @@ namespace ZalveDor
 					"SELECT * FROM Geburts Where ((((Mid([GebDatum],4,2)+Mid([GebDatum],1,2))>=\"",
 					von,
 					"\" AND (Mid([GebDatum],4,2)+Mid([GebDatum],1,2))<=\"1231\" ) OR ((Mid([GebDatum],4,2)+Mid([GebDatum],1,2))>=\"0101\" AND (Mid([GebDatum],4,2)+Mid([GebDatum],1,2))<=\"",
-					text4,
+					bis,
 					"\"))) ORDER BY Mid(GebDatum,4,2)+Mid(GebDatum,1,2);"
 				});
 			}
@@ -148,7 +148,7 @@ namespace ZalveDor
 				oleDbCommand.CommandText = string.Concat(new string[]
 				{
 					"SELECT * FROM Geburts Where (((Mid([GebDatum],4,2)+Mid([GebDatum],1,2))<=\"",
-					text4,
+					bis,
 					"\" And (Mid([GebDatum],4,2)+Mid([GebDatum],1,2))>=\"",
 					von,
 					"\")) ORDER BY Mid(GebDatum,4,2)+Mid(GebDatum,1,2);"
@@ -161,9 +161,8 @@ namespace ZalveDor
 			oleDbCommandBuilder.QuoteSuffix = "]";
 			oleDbDataAdapter.Fill(this.ds, "Geburts");
 			oleDbConnection.Close();
-			int count = this.ds.Tables["Geburts"].Rows.Count;
-			this.MaxRows = count;
-			if (count <= 0)
+			this.MaxRows = this.ds.Tables["Geburts"].Rows.Count;
+			if (this.MaxRows <= 0)
 			{
 				return;
 			}
@@ -191,24 +190,24 @@ namespace ZalveDor
 			{
 				return;
 			}
-			string right = this.Heute.ToString("dddd");
-			string text = this.Heute.ToString("dd.MM.yyyy", DateTimeFormatInfo.InvariantInfo);
-			this.l_Datum.Text = "Heute ist " + right + ", der " + text;
+			string wochentag = this.Heute.ToString("dddd");
+			string datum = this.Heute.ToString("dd.MM.yyyy", DateTimeFormatInfo.InvariantInfo);
+			this.l_Datum.Text = "Heute ist " + wochentag + ", der " + datum;
 			this.l_Vorname.Text = this.ds.Tables["Geburts"].Rows[this.inc]["Vorname"].ToString();
 			this.l_Nachname.Text = this.ds.Tables["Geburts"].Rows[this.inc]["Nachname"].ToString();
 			this.l_Tel.Text = "Tel.: " + this.ds.Tables["Geburts"].Rows[this.inc]["Telefon"].ToString();
 			this.l_Strasse.Text = this.ds.Tables["Geburts"].Rows[this.inc]["Strasse"].ToString();
 			this.l_Ort.Text = this.ds.Tables["Geburts"].Rows[this.inc]["PLZ"].ToString() + " " + this.ds.Tables["Geburts"].Rows[this.inc]["Ort"].ToString();
-			DateTime d = DateTime.Parse(this.ds.Tables["Geburts"].Rows[this.inc]["GebDatum"].ToString());
-			string right2 = d.ToString("dd.MM", DateTimeFormatInfo.InvariantInfo);
-			string text2 = d.ToString("dd.MM.yyyy", DateTimeFormatInfo.InvariantInfo);
+			DateTime gebDatum = DateTime.Parse(this.ds.Tables["Geburts"].Rows[this.inc]["GebDatum"].ToString());
+			string tagMonat = gebDatum.ToString("dd.MM", DateTimeFormatInfo.InvariantInfo);
+			string gebDatumText = gebDatum.ToString("dd.MM.yyyy", DateTimeFormatInfo.InvariantInfo);
 			// Five "d" give the full weekday name, the same as "dddd".
-			string right3 = d.ToString("ddddd");
-			this.l_Geboren.Text = "Geboren am: " + right3 + ", den " + text2;
+			string gebWochentag = gebDatum.ToString("ddddd");
+			this.l_Geboren.Text = "Geboren am: " + gebWochentag + ", den " + gebDatumText;
 			// A window across New Year holds days of the year before or after this one; a birthday
 			// that lies outside the window in this year is the one of that year.
 			int jahr = this.Heute.Year;
-			DateTime imJahr = new DateTime(jahr, d.Month, 1).AddDays(d.Day - 1);
+			DateTime imJahr = new DateTime(jahr, gebDatum.Month, 1).AddDays(gebDatum.Day - 1);
 			if (imJahr > this.Heute.AddDays(Convert.ToDouble(this.T_Nach_Geb)).Date)
 			{
 				jahr--;
@@ -219,44 +218,42 @@ namespace ZalveDor
 			}
 			// The age is only the difference of the calendar years, i.e. the age reached on the
 			// birthday shown.
-			string text3 = Convert.ToString(jahr - Convert.ToInt32(d.ToString("yyyy")));
+			string alter = Convert.ToString(jahr - Convert.ToInt32(gebDatum.ToString("yyyy")));
 			// A 29.02 birthday is shown on 28.02 in non-leap years, because "29.02.yyyy" would not
 			// parse there.
-			if (right2 == "29.02" && !DateTime.IsLeapYear(jahr))
+			if (tagMonat == "29.02" && !DateTime.IsLeapYear(jahr))
 			{
-				right2 = "28.02";
+				tagMonat = "28.02";
 			}
 			// This is parsed with the current culture, so it reads as day.month only where that
 			// culture orders dates that way.
-			string s = right2 + "." + jahr;
-			DateTime d2 = DateTime.Parse(s);
-			string right4 = d2.ToString("ddddd");
-			DateTime date = this.Heute.Date;
+			string geburtstag = tagMonat + "." + jahr;
+			DateTime geburtstagDatum = DateTime.Parse(geburtstag);
+			string geburtstagWochentag = geburtstagDatum.ToString("ddddd");
 			// Green means the birthday is still to come, blue means it has passed, red means it is
 			// today.
-			if (date < d2)
+			if (this.Heute.Date < geburtstagDatum)
 			{
 				this.l_Geburtstag.ForeColor = Color.Green;
 				this.l_Geburtstag1.ForeColor = Color.Green;
-				this.l_Geburtstag.Text = "hat am: " + right4 + ", den " + s;
-				this.l_Geburtstag1.Text = "Geburtstag und wird " + text3 + " Jahre alt!";
+				this.l_Geburtstag.Text = "hat am: " + geburtstagWochentag + ", den " + geburtstag;
+				this.l_Geburtstag1.Text = "Geburtstag und wird " + alter + " Jahre alt!";
 			}
-			else if (date > d2)
+			else if (this.Heute.Date > geburtstagDatum)
 			{
 				this.l_Geburtstag.ForeColor = Color.Blue;
 				this.l_Geburtstag1.ForeColor = Color.Blue;
-				this.l_Geburtstag.Text = "hatte am: " + right4 + ", den " + s;
-				this.l_Geburtstag1.Text = "Geburtstag und wurde " + text3 + " Jahre alt!";
+				this.l_Geburtstag.Text = "hatte am: " + geburtstagWochentag + ", den " + geburtstag;
+				this.l_Geburtstag1.Text = "Geburtstag und wurde " + alter + " Jahre alt!";
 			}
 			else
 			{
 				this.l_Geburtstag.ForeColor = Color.Red;
 				this.l_Geburtstag1.ForeColor = Color.Red;
-				this.l_Geburtstag.Text = "hat heute " + right4 + ", den " + s;
-				this.l_Geburtstag1.Text = "Geburtstag und wird " + text3 + " Jahre alt!";
+				this.l_Geburtstag.Text = "hat heute " + geburtstagWochentag + ", den " + geburtstag;
+				this.l_Geburtstag1.Text = "Geburtstag und wird " + alter + " Jahre alt!";
 			}
-			int num = this.inc + 1;
-			this.l_Datensatz.Text = "Satz: " + num + "/" + this.MaxRows;
+			this.l_Datensatz.Text = "Satz: " + (this.inc + 1) + "/" + this.MaxRows;
 			this.l_Einstell.Text = "Vor/nach Geburtstag suchen (Tage): " + this.T_Vor_Geb + "/" + this.T_Nach_Geb;
 		}
 
@@ -264,10 +261,9 @@ namespace ZalveDor
 		{
 			// Stepping wraps around: forward after the last row goes to the first, back from the
 			// first goes to the last.
-			int num = this.inc;
-			if (num < this.MaxRows - 1)
+			if (this.inc < this.MaxRows - 1)
 			{
-				this.inc = num + 1;
+				this.inc++;
 			}
 			else
 			{
@@ -278,10 +274,9 @@ namespace ZalveDor
 
 		private void b_zurueck_Click(object sender, EventArgs e)
 		{
-			int num = this.inc;
-			if (num > 0)
+			if (this.inc > 0)
 			{
-				this.inc = num - 1;
+				this.inc--;
 			}
 			else
 			{
@@ -301,8 +296,7 @@ namespace ZalveDor
 			// The form is disabled while the settings tool runs, so it takes no input until the
 			// tool exits.
 			base.Enabled = false;
-			string arguments = "";
-			this.runcmdline(cmd_fp, arguments, 1, true, arguments, arguments, arguments, true);
+			this.runcmdline(cmd_fp, "", 1, true, "", "", "", true);
 			base.Enabled = true;
 			// Toggling TopMost brings the form to the front without leaving it always on top.
 			base.TopMost = true;
