@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 using System.Data;
-using System.Data.Common;
 using System.Drawing;
 using System.Data.OleDb;
 using System.Runtime.ExceptionServices;
@@ -47,10 +46,10 @@ namespace ZalveDor_Einstell
                 this.InitializeComponent();
                 string fileName = Application.StartupPath + "\\Geburts.mdb";
                 OleDbConnectionStringBuilder connectionStringBuilder = new OleDbConnectionStringBuilder();
-                connectionStringBuilder["Provider"] = (object)"Microsoft.Jet.OLEDB.4.0";
-                connectionStringBuilder["Data Source"] = (object)fileName;
-                connectionStringBuilder["Jet OLEDB:Database Password"] = (object)"<DB_PASSWORD>";
-                OleDbConnection oleDbConnection = new OleDbConnection(((DbConnectionStringBuilder)connectionStringBuilder).ToString());
+                connectionStringBuilder["Provider"] = "Microsoft.Jet.OLEDB.4.0";
+                connectionStringBuilder["Data Source"] = fileName;
+                connectionStringBuilder["Jet OLEDB:Database Password"] = "<DB_PASSWORD>";
+                OleDbConnection oleDbConnection = new OleDbConnection(connectionStringBuilder.ToString());
                 // This connection stays open for the form's lifetime; da and fp_speichern reuse
                 // it.
                 oleDbConnection.Open();
@@ -65,16 +64,16 @@ namespace ZalveDor_Einstell
                 {
                     string text = "Fehler: Keinen Datensatz in Geb_ini gefunden!";
                     string caption = "Datenbank-Error: Kein Datensatz!";
-                    int num = (int)MessageBox.Show(text, caption, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                    MessageBox.Show(text, caption, MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 }
                 oleDbDataReader.Read();
                 this.Text = "Einstellungen für ZalveDor Version:" + "1.0.0.85";
                 // GetString requires Vor_geb and Nach_geb to be text columns; a numeric or null
                 // value throws here.
-                string oldValue1 = oleDbDataReader.GetString(oleDbDataReader.GetOrdinal("Vor_geb"));
-                string oldValue2 = oleDbDataReader.GetString(oleDbDataReader.GetOrdinal("Nach_geb"));
-                this.t_vor.Text = oldValue1;
-                this.t_nach.Text = oldValue2;
+                string vorGeb = oleDbDataReader.GetString(oleDbDataReader.GetOrdinal("Vor_geb"));
+                string nachGeb = oleDbDataReader.GetString(oleDbDataReader.GetOrdinal("Nach_geb"));
+                this.t_vor.Text = vorGeb;
+                this.t_nach.Text = nachGeb;
                 oleDbDataReader.Close();
                 string selectCommandText = "SELECT  Nachname, Vorname, GebDatum, Telefon, Strasse, PLZ, Ort, ID FROM Geburts order by Nachname, Vorname;";
                 this.ds = new DataSet();
@@ -86,12 +85,12 @@ namespace ZalveDor_Einstell
                 this.da.Fill(this.ds, "Geburts");
                 this.ds.Tables["Geburts"].DefaultView.Sort = "Nachname";
                 this.source1 = new BindingSource();
-                this.source1.DataSource = (object)this.ds.Tables["Geburts"].DefaultView;
-                this.dataGridView1.DataSource = (object)this.source1;
+                this.source1.DataSource = this.ds.Tables["Geburts"].DefaultView;
+                this.dataGridView1.DataSource = this.source1;
                 // ID stays in the grid as column index 7 so delete and search can map a row back
                 // to its record.
                 this.dataGridView1.Columns["ID"].Visible = false;
-                this.l_Datenbank.Text = "Datensätze der Datenkank : " + (object)this.ds.Tables["Geburts"].Rows.Count;
+                this.l_Datenbank.Text = "Datensätze der Datenkank : " + this.ds.Tables["Geburts"].Rows.Count;
             }
             catch
             {
@@ -291,26 +290,26 @@ namespace ZalveDor_Einstell
             int count = this.dataGridView1.SelectedRows.Count;
             if (count == 1)
             {
-                string text = "Soll(en) wirklich " + (object)1 + " Zeile(n) gelöscht werden?";
+                string text = "Soll(en) wirklich " + count + " Zeile(n) gelöscht werden?";
                 string caption = "Zeile Löschen";
                 if (MessageBox.Show(text, caption, MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.No)
                 {
                     // Cells[7] is the hidden ID column; the order follows the SELECT list in the
                     // constructor.
-                    int num = Convert.ToInt32(this.dataGridView1.SelectedRows[0].Cells[7].Value.ToString());
+                    int id = Convert.ToInt32(this.dataGridView1.SelectedRows[0].Cells[7].Value.ToString());
                     // Find gives the position in the sorted view, so the row is taken from the view.
-                    int rowIndex = this.source1.Find("ID", (object)num);
+                    int rowIndex = this.source1.Find("ID", id);
                     ((DataRowView)this.source1[rowIndex]).Row.Delete();
                     this.fp_speichern();
                 }
             }
             else if (count > 1)
             {
-                int num = (int)MessageBox.Show("Mehrere Zeilen zum Löschen makiert!\nZum Löschen darf immer nur eine Zeile makiert sein!", "Mehrere Zeilen!", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                MessageBox.Show("Mehrere Zeilen zum Löschen makiert!\nZum Löschen darf immer nur eine Zeile makiert sein!", "Mehrere Zeilen!", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             }
             else
             {
-                int num = (int)MessageBox.Show("Keine Zeile zum Löschen makiert!\n(Sie makieren eine Zeile indem Sie ganz links auf die Zeile klicken (>).)", "Keine Zeile!", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                MessageBox.Show("Keine Zeile zum Löschen makiert!\n(Sie makieren eine Zeile indem Sie ganz links auf die Zeile klicken (>).)", "Keine Zeile!", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             }
         }
 
@@ -322,9 +321,9 @@ namespace ZalveDor_Einstell
         {
             this.ds.Tables["Geburts"].Rows.Add(new object[3]
             {
-        (object) "",
-        (object) "",
-        (object) "01.01.1900"
+                "",
+                "",
+                "01.01.1900"
             });
             // Saving reloads the table, so the new empty-named row is expected to sort to the top
             // of the grid.
@@ -343,26 +342,26 @@ namespace ZalveDor_Einstell
             int firstRow = 0;
             string filterExpression = "Nachname Like '" + this.t_sNachname.Text.Replace("'", "''") + "%'";
             DataRow[] dataRowArray = this.ds.Tables["Geburts"].Select(filterExpression);
-            int num1 = dataRowArray.Length;
+            int treffer = dataRowArray.Length;
             int index = 0;
-            if (0 < num1)
+            if (0 < treffer)
             {
                 do
                 {
-                    int num2 = Convert.ToInt32(dataRowArray[index][7].ToString());
-                    int num3 = this.source1.Find("ID", (object)num2);
+                    int id = Convert.ToInt32(dataRowArray[index][7].ToString());
+                    int rowIndex = this.source1.Find("ID", id);
                     // Keeps the smallest view position among all matches, i.e. the topmost hit in
                     // the sorted grid.
                     if (index == 0)
                     {
-                        firstRow = num3;
+                        firstRow = rowIndex;
                     }
-                    else if (num3 < firstRow)
-                        firstRow = num3;
+                    else if (rowIndex < firstRow)
+                        firstRow = rowIndex;
                     ++index;
                 }
-                while (index < num1);
-                if (num1 > 0)
+                while (index < treffer);
+                if (treffer > 0)
                 {
                     // The current cell is reset to the top first so the later jump scrolls to the
                     // match.
@@ -375,7 +374,7 @@ namespace ZalveDor_Einstell
             }
 
             // Reached only when no surname matched.
-            int num = (int)MessageBox.Show("Kein übereinstimmender Nachname mit\n" + this.t_sNachname.Text + "\ngefunden!", "Kein Nachname gefunden!", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+            MessageBox.Show("Kein übereinstimmender Nachname mit\n" + this.t_sNachname.Text + "\ngefunden!", "Kein Nachname gefunden!", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
         }
 
         /// <summary>
@@ -414,9 +413,9 @@ namespace ZalveDor_Einstell
         {
             // Nur_Zahlen runs before TryParse so a non-digit string never reaches it; a digit
             // string too large for int is refused like one that is no number.
-            if (this.t_nach.Text.Length == 0 ||                !this.Nur_Zahlen(this.t_nach.Text.ToString()) ||                !int.TryParse(this.t_nach.Text.ToString(), out int tage) || tage <= 0)
+            if (this.t_nach.Text.Length == 0 || !this.Nur_Zahlen(this.t_nach.Text) || !int.TryParse(this.t_nach.Text, out int tage) || tage <= 0)
             {
-                int num = (int)MessageBox.Show("Bitte nur Zahlen größer 0 eingeben!", "Keine Zahl", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                MessageBox.Show("Bitte nur Zahlen größer 0 eingeben!", "Keine Zahl", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 // Cancelling keeps the focus in the box; moving it back by hand would validate the
                 // box it was going to, and that would write this value.
                 e.Cancel = true;
@@ -425,10 +424,10 @@ namespace ZalveDor_Einstell
             {
                 string fileName = Application.StartupPath + "\\Geburts.mdb";
                 OleDbConnectionStringBuilder connectionStringBuilder = new OleDbConnectionStringBuilder();
-                connectionStringBuilder["Provider"] = (object)"Microsoft.Jet.OLEDB.4.0";
-                connectionStringBuilder["Data Source"] = (object)fileName;
-                connectionStringBuilder["Jet OLEDB:Database Password"] = (object)"<DB_PASSWORD>";
-                OleDbConnection oleDbConnection = new OleDbConnection(((DbConnectionStringBuilder)connectionStringBuilder).ToString());
+                connectionStringBuilder["Provider"] = "Microsoft.Jet.OLEDB.4.0";
+                connectionStringBuilder["Data Source"] = fileName;
+                connectionStringBuilder["Jet OLEDB:Database Password"] = "<DB_PASSWORD>";
+                OleDbConnection oleDbConnection = new OleDbConnection(connectionStringBuilder.ToString());
                 oleDbConnection.Open();
                 string selectCommandText = "SELECT * FROM Geb_ini Where id=1;";
                 DataSet dataSet = new DataSet();
@@ -440,8 +439,8 @@ namespace ZalveDor_Einstell
                 OleDbCommandBuilder oleDbCommandBuilder = new OleDbCommandBuilder(oleDbDataAdapter);
                 oleDbCommandBuilder.QuotePrefix = "[";
                 oleDbCommandBuilder.QuoteSuffix = "]";
-                dataSet.Tables["Geb_ini"].Rows[0]["Vor_Geb"] = (object)this.t_vor.Text.ToString();
-                dataSet.Tables["Geb_ini"].Rows[0]["Nach_Geb"] = (object)this.t_nach.Text.ToString();
+                dataSet.Tables["Geb_ini"].Rows[0]["Vor_Geb"] = this.t_vor.Text;
+                dataSet.Tables["Geb_ini"].Rows[0]["Nach_Geb"] = this.t_nach.Text;
                 oleDbDataAdapter.Update(dataSet, "Geb_ini");
                 dataSet.Tables["Geb_ini"].Clear();
                 oleDbConnection.Close();
@@ -454,19 +453,19 @@ namespace ZalveDor_Einstell
         /// </summary>
         private void t_vor_Validating(object sender, CancelEventArgs e)
         {
-            if (this.t_vor.Text.Length == 0 ||                !this.Nur_Zahlen(this.t_vor.Text.ToString()) ||                !int.TryParse(this.t_vor.Text.ToString(), out int tage) || tage <= 0)
+            if (this.t_vor.Text.Length == 0 || !this.Nur_Zahlen(this.t_vor.Text) || !int.TryParse(this.t_vor.Text, out int tage) || tage <= 0)
             {
-                int num = (int)MessageBox.Show("Bitte nur Zahlen größer 0 eingeben!", "Keine Zahl", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                MessageBox.Show("Bitte nur Zahlen größer 0 eingeben!", "Keine Zahl", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 e.Cancel = true;
             }
             else
             {
                 string fileName = Application.StartupPath + "\\Geburts.mdb";
                 OleDbConnectionStringBuilder connectionStringBuilder = new OleDbConnectionStringBuilder();
-                connectionStringBuilder["Provider"] = (object)"Microsoft.Jet.OLEDB.4.0";
-                connectionStringBuilder["Data Source"] = (object)fileName;
-                connectionStringBuilder["Jet OLEDB:Database Password"] = (object)"<DB_PASSWORD>";
-                OleDbConnection oleDbConnection = new OleDbConnection(((DbConnectionStringBuilder)connectionStringBuilder).ToString());
+                connectionStringBuilder["Provider"] = "Microsoft.Jet.OLEDB.4.0";
+                connectionStringBuilder["Data Source"] = fileName;
+                connectionStringBuilder["Jet OLEDB:Database Password"] = "<DB_PASSWORD>";
+                OleDbConnection oleDbConnection = new OleDbConnection(connectionStringBuilder.ToString());
                 oleDbConnection.Open();
                 string selectCommandText = "SELECT * FROM Geb_ini Where id=1;";
                 DataSet dataSet = new DataSet();
@@ -475,8 +474,8 @@ namespace ZalveDor_Einstell
                 OleDbCommandBuilder oleDbCommandBuilder = new OleDbCommandBuilder(oleDbDataAdapter);
                 oleDbCommandBuilder.QuotePrefix = "[";
                 oleDbCommandBuilder.QuoteSuffix = "]";
-                dataSet.Tables["Geb_ini"].Rows[0]["Vor_Geb"] = (object)this.t_vor.Text.ToString();
-                dataSet.Tables["Geb_ini"].Rows[0]["Nach_Geb"] = (object)this.t_nach.Text.ToString();
+                dataSet.Tables["Geb_ini"].Rows[0]["Vor_Geb"] = this.t_vor.Text;
+                dataSet.Tables["Geb_ini"].Rows[0]["Nach_Geb"] = this.t_nach.Text;
                 oleDbDataAdapter.Update(dataSet, "Geb_ini");
                 dataSet.Tables["Geb_ini"].Clear();
                 oleDbConnection.Close();
@@ -488,7 +487,7 @@ namespace ZalveDor_Einstell
         /// </summary>
         private void dataGridView1_DataError(object sender, DataGridViewDataErrorEventArgs e)
         {
-            int num = (int)MessageBox.Show("Bitte geben Sie ein gültiges Datum ein!",     "Ungültiges Datum", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+            MessageBox.Show("Bitte geben Sie ein gültiges Datum ein!", "Ungültiges Datum", MessageBoxButtons.OK, MessageBoxIcon.Hand);
         }
 
         /// <summary>
@@ -538,7 +537,7 @@ namespace ZalveDor_Einstell
             this.da.Fill(this.ds, "Geburts");
             int count = this.ds.Tables["Geburts"].Rows.Count;
             this.MaxRows = count;
-            this.l_Datenbank.Text =                                 "Datensätze der Datenkank : " + (object)count;
+            this.l_Datenbank.Text = "Datensätze der Datenkank : " + count;
         }
 
         /// <summary>
@@ -554,7 +553,7 @@ namespace ZalveDor_Einstell
             // Day and month are not checked here; invalid ones surface through DataError.
             if (!(formattedValue == string.Empty) && formattedValue.Length == 10 &&                this.Nur_Zahlen(formattedValue.Substring(6, 4)) && Convert.ToInt32(formattedValue.Substring(6, 4)) >= 100)
                 return;
-            int num = (int)MessageBox.Show("Bitte geben Sie ein gültiges Datum ein!\nDas Datum muss im Bereich\n01.01.0100 bis 01.01.10000\nliegen!", "Ungültiges Datum", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+            MessageBox.Show("Bitte geben Sie ein gültiges Datum ein!\nDas Datum muss im Bereich\n01.01.0100 bis 01.01.10000\nliegen!", "Ungültiges Datum", MessageBoxButtons.OK, MessageBoxIcon.Hand);
             e.Cancel = true;
         }
 
